@@ -1,0 +1,34 @@
+using System;
+
+namespace ElteFen.Web.Scripts
+{
+	public class MessageBox : IExecuteScript
+	{
+		private	const	string	strMessage = "if(!confirm('{0}')) return false;";
+		private		string	mMessage;
+
+		public MessageBox(string message)
+		{
+			Message = message;
+		}
+
+		public string Execute()
+		{
+			// Single quotes are escaped for the script string. Cancelling returns false and stops
+			// the click, and Message must not be null.
+			return string.Format(strMessage,Message.Replace("'","\\'"));
+		}
+
+		public string Message
+		{
+			get{return mMessage;}
+			set{mMessage = value;}
+		}
+
+		public bool Parent
+		{
+			get{return false;}
+			set{}
+		}
+	}
+}

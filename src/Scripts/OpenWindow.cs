@@ -1,0 +1,88 @@
+using System.Text;
+
+namespace ElteFen.Web.Scripts
+{
+	/// <summary>
+	/// OpenWindow 的摘要说明。
+	/// </summary>
+	public class OpenWindow:ScriptAdapter
+	{
+
+		private const string _Dialog="window.open({0},'','dialogHeight: {1}px; dialogWidth: {2}px; edge: Raised; center: Yes; help: No; resizable: No; status: No;scroll:Yes;');";
+		private int mHeight;
+		private int mWidth;
+		private string mOpenPage;
+		private ParameterCollection mParameters;
+		/// <summary>
+		/// 构造函数
+		/// </summary>
+		/// <param name="page"></param>
+		public OpenWindow(string page)
+		{
+			mHeight=400;
+			mWidth=400;
+			mParameters=new ParameterCollection();
+			OpenPage=page;
+		}
+		/// <summary>
+		/// 返回脚本
+		/// </summary>
+		/// <returns></returns>
+		public override string Execute()
+		{
+			return GetParent()+string.Format(_Dialog,GetPage(),Height,Width)+";";
+		}
+
+		private string GetPage()
+		{
+			if(Parameters.Count==0)
+				return "'"+OpenPage+"'";
+			else
+			{
+				StringBuilder scriptstr=new StringBuilder();
+				scriptstr.Append("'"+OpenPage+"'");
+				string scrips="";
+				string parent=GetParent();
+				for(int i=0;i<Parameters.Count;i++)
+				{
+					if(Parameters[i].Element==ElementType.Element)
+						scrips="'"+Parameters[i].Name+"=' + "+parent+"document.all('"+Parameters[i].Value+"').value";
+					else if(Parameters[i].Element == ElementType.Select)
+						scrips="'"+Parameters[i].Name+"=' + "+parent+"__getSeletedButton(" + parent +"document.all('"+Parameters[i].Value+"'))";
+					else
+						scrips="'"+Parameters[i].Name+"="+Parameters[i].Name+"'";
+
+					if(i == 0)
+						scriptstr.Append("+'?'+"+scrips);
+					else
+						scriptstr.Append("+'&'+"+scrips);
+				}
+				return scriptstr.ToString();
+			}
+		}
+
+		#region 属性
+		public int Height
+		{
+			set{mHeight=value;}
+			get{return mHeight;}
+		}
+	
+		public int Width
+		{
+			set{mWidth=value;}
+			get{return mWidth;}
+		}
+
+		public string OpenPage
+		{
+			set{mOpenPage=value;}
+			get{return mOpenPage;}
+		}
+		public ParameterCollection Parameters
+		{
+			get{return mParameters;}
+		}
+		#endregion
+	}
+}

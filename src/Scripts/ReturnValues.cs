@@ -1,0 +1,48 @@
+using System.Collections;
+using System.Text;
+
+namespace ElteFen.Web.Scripts
+{
+	/// <summary>
+	/// ReturnValues 的摘要说明。
+	/// </summary>
+	public class ReturnValues : ScriptAdapter
+	{
+		// 存值。
+		private Hashtable _values;
+
+		/// <summary>
+		/// 构造函数
+		/// </summary>
+		public ReturnValues()
+		{
+			_values=new Hashtable();
+		}
+
+		/// <summary>
+		/// 添加返回值
+		/// </summary>
+		/// <param name="key"></param>
+		/// <param name="value"></param>
+		public void Add(string key,string value)
+		{
+			_values.Add(key,value);
+		}
+
+
+		/// <summary>
+		/// 构造脚本。把各项以等号连接成字符串，如"id=1"，赋给window.returnValue。
+		/// </summary>
+		/// <returns></returns>
+		public override string Execute()
+		{
+			StringBuilder str=new StringBuilder();
+
+			foreach(object obj in _values.Keys)
+			{
+				str.Append(obj.ToString()+"="+_values[obj]);
+			}
+			return "window.returnValue='"+str.ToString()+"';";
+		}
+	}
+}
