@@ -186,37 +186,37 @@ namespace ElteFen.Web
 			tr1.Width=Unit.Parse("100%");
 
 			int cellCounter=0;
-			cellCounter= tr1.Cells.Add(new TableCell());			
+			cellCounter=AddCell(tr1);			
 			tr1.Cells[cellCounter].Text="页数:" ;
 				  
-			cellCounter=tr1.Cells.Add(new TableCell());			   
+			cellCounter=AddCell(tr1);			   
 			tr1.Cells[cellCounter].Controls.Add(c_PageIndex);
 
-			cellCounter=tr1.Cells.Add(new TableCell());			   
+			cellCounter=AddCell(tr1);			   
 			tr1.Cells[cellCounter].Text="共" + PageCount + "页";
 				  
-			cellCounter=tr1.Cells.Add(new TableCell());		
+			cellCounter=AddCell(tr1);		
 			tr1.Cells[cellCounter].Width=Unit.Parse("10");				
 				  
-			cellCounter=tr1.Cells.Add(new TableCell());			   
+			cellCounter=AddCell(tr1);			   
 			tr1.Cells[cellCounter].Text="分页记录数";
 				  
-			cellCounter=tr1.Cells.Add(new TableCell());			   
+			cellCounter=AddCell(tr1);			   
 			tr1.Cells[cellCounter].Controls.Add(c_PageSize);
 
-			cellCounter=tr1.Cells.Add(new TableCell());		
+			cellCounter=AddCell(tr1);		
 			tr1.Cells[cellCounter].Width=Unit.Parse("10");	
 
-			cellCounter=tr1.Cells.Add(new TableCell());			   
+			cellCounter=AddCell(tr1);			   
 			tr1.Cells[cellCounter].Controls.Add(c_First);
 				  
-			cellCounter=tr1.Cells.Add(new TableCell());			   
+			cellCounter=AddCell(tr1);			   
 			tr1.Cells[cellCounter].Controls.Add(c_Previ);
 				  
-			cellCounter=tr1.Cells.Add(new TableCell());			   
+			cellCounter=AddCell(tr1);			   
 			tr1.Cells[cellCounter].Controls.Add(c_Next);
 
-			cellCounter=tr1.Cells.Add(new TableCell());			   
+			cellCounter=AddCell(tr1);			   
 			tr1.Cells[cellCounter].Controls.Add(c_Last);
 				  
 			tTable.Rows.Add(tr1);
@@ -247,6 +247,14 @@ namespace ElteFen.Web
 
 			//添加表格控件到controls集合
 			Controls.Add(tTable);
+		}
+
+		// Mono's TableCellCollection.Add returns the new count rather than the new cell's index,
+		// so the index is taken from the count on both runtimes.
+		private static int AddCell(TableRow row)
+		{
+			row.Cells.Add(new TableCell());
+			return row.Cells.Count-1;
 		}
 
 		//下页

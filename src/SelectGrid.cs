@@ -174,7 +174,7 @@ namespace	ElteFen.Web
 				// With a fixed key, the shared script is emitted once per page.
 				Page.RegisterStartupScript("___selectgridscript",s.ToString());
 
-				this.Page.RegisterStartupScript("___mulitselectscript",
+				this.Page.RegisterStartupScript("___mulitselectscript"+SelectControlID,
 					string.Format("<script>var {0}='{1}';</script>",
 					                SelectControlID + "_input",
 									MultiControls));
@@ -208,15 +208,9 @@ namespace	ElteFen.Web
 		{
 			get
 			{
-				if(Page.Request.Form[SelectControlID] != null)
-				{
-					string value = Page.Request.Form[SelectControlID];
-					// Returns null when nothing was posted. A value that contains a comma splits
-					// into extra items.
-					return value.Split(',');
-				}
-				
-				return null;
+				// One item for each posted box, so a value that contains a comma stays whole.
+				// Returns null when nothing was posted.
+				return Page.Request.Form.GetValues(SelectControlID);
 			}
 		}
 

@@ -11,7 +11,7 @@ namespace ElteFen.Web
 	/// 上传文件控件。不能属性
 	/// 2004-4-27
 	/// </summary>
-	public class UpFile : WebControl
+	public class UpFile : WebControl, INamingContainer
 	{
 		private HtmlInputFile file;
 		
@@ -21,6 +21,8 @@ namespace ElteFen.Web
 		public UpFile()
 		{
 			file=new HtmlInputFile();
+			// A fixed ID, so the input is rendered and read back on postback under one name.
+			file.ID="File";
 			file.Attributes.Add("runat","server");
 			Controls.Add(file);
 		}

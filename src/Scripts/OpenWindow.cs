@@ -50,7 +50,7 @@ namespace ElteFen.Web.Scripts
 					else if(Parameters[i].Element == ElementType.Select)
 						scrips="'"+Parameters[i].Name+"=' + "+parent+"__getSeletedButton(" + parent +"document.all('"+Parameters[i].Value+"'))";
 					else
-						scrips="'"+Parameters[i].Name+"="+Parameters[i].Name+"'";
+						scrips="'"+Parameters[i].Name+"="+Parameters[i].Value+"'";
 
 					if(i == 0)
 						scriptstr.Append("+'?'+"+scrips);

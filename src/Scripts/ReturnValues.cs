@@ -31,7 +31,7 @@ namespace ElteFen.Web.Scripts
 
 
 		/// <summary>
-		/// 构造脚本。把各项以等号连接成字符串，如"id=1"，赋给window.returnValue。
+		/// 构造脚本。把各项以等号连接，每项后加分号，如"id=1;name=a;"，赋给window.returnValue。__AnalyseString按分号拆分。
 		/// </summary>
 		/// <returns></returns>
 		public override string Execute()
@@ -40,7 +40,7 @@ namespace ElteFen.Web.Scripts
 
 			foreach(object obj in _values.Keys)
 			{
-				str.Append(obj.ToString()+"="+_values[obj]);
+				str.Append(obj.ToString()+"="+_values[obj]+";");
 			}
 			return "window.returnValue='"+str.ToString()+"';";
 		}

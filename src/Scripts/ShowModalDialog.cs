@@ -7,7 +7,7 @@ namespace ElteFen.Web.Scripts
 	/// <summary>
 	/// 2004-04-26
 	/// </summary>
-	public class ShowModalDialog
+	public class ShowModalDialog:IExecuteScript
 	{
 		public const string PageUrlTag="pageurl";
 
@@ -78,6 +78,8 @@ namespace ElteFen.Web.Scripts
 						scrips="'"+Parameters[i].Name+"=' + "+parent+"document.all('"+Parameters[i].Value+"').value";
 					else 	if(Parameters[i].Element == ElementType.Select)
 						scrips="'"+Parameters[i].Name+"=' + "+parent + "__getSeletedButton(" + parent +"document.all('"+Parameters[i].Value+"'))";
+					else
+						scrips="'"+Parameters[i].Name+"="+Parameters[i].Value+"'";
 
 					if(i == 0)
 						scriptstr.Append("+'"+HttpUtility.UrlEncode("?")+"'+"+scrips);
