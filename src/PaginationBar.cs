@@ -118,6 +118,9 @@ namespace ElteFen.Web
 			
 			c_PageIndex = new DropDownList();
 			c_PageIndex.ID ="_PageIndex";
+			// The page list is rebuilt from PageIndex and PageCount each time, so it keeps no view
+			// state of its own, which would not fit a list of another length.
+			c_PageIndex.EnableViewState = false;
 			c_PageIndex.AutoPostBack = true;
 
 			c_PageIndex.SelectedIndexChanged +=new EventHandler(PageIndex111_SelectedIndexChanged);

@@ -27,7 +27,7 @@ namespace ElteFen.Web.Tests
 			mProfile=Path.Combine(Path.GetTempPath(),Guid.NewGuid().ToString());
 			Directory.CreateDirectory(mProfile);
 			mChromium=Process.Start(new ProcessStartInfo("chromium","--headless --no-sandbox --disable-gpu --disable-quic --no-first-run "
-				+"--disable-background-networking --disable-component-update --disable-sync --window-size=1000,800 "
+				+"--disable-background-networking --disable-component-update --disable-sync --window-size=1000,1400 "
 				+"--remote-debugging-port=0 --user-data-dir="+mProfile+" about:blank"){UseShellExecute=false,RedirectStandardError=true});
 			mChromium.BeginErrorReadLine();
 			string portFile=Path.Combine(mProfile,"DevToolsActivePort");
@@ -46,6 +46,7 @@ namespace ElteFen.Web.Tests
 				}
 			}
 			// Dialogs are recorded instead of shown, in every page loaded from now on.
+			Send("Page.enable",new Dictionary<string,object>());
 			Send("Page.addScriptToEvaluateOnNewDocument",new Dictionary<string,object>{{"source",
 				"window.__dialogs=[];window.alert=function(m){__dialogs.push(m)};window.confirm=function(m){__dialogs.push(m);return true}"}});
 		}

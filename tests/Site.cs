@@ -101,7 +101,7 @@ namespace ElteFen.Web.Tests
 
 	/// <summary>
 	/// The example page fetched and posted back as a browser's form does, keeping its hidden
-	/// fields from one response to the next.
+	/// fields and selected options from one response to the next.
 	/// </summary>
 	public class FormPage
 	{
@@ -157,6 +157,10 @@ namespace ElteFen.Web.Tests
 			foreach(Match one in Regex.Matches(Html,"<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]+\" value=\"([^\"]*)\""))
 			{
 				mHidden[one.Groups[1].Value]=WebUtility.HtmlDecode(one.Groups[2].Value);
+			}
+			foreach(Match one in Regex.Matches(Html,"<select name=\"([^\"]+)\"[^>]*>\\s*(?:<option value[^>]*>[^<]*</option>\\s*)*<option selected=\"selected\" value=\"([^\"]*)\""))
+			{
+				mHidden[one.Groups[1].Value]=one.Groups[2].Value;
 			}
 			return Html;
 		}
