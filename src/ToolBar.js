@@ -7,25 +7,27 @@ var __ToolBar_Row=null;		// the menu row shown with the hover style
 var __ToolBar_Frame=null;	// the frame that holds the open menu
 var __ToolBar_Inside=false;	// the pointer is on a button or on the open menu
 
-// A disabled cell or row keeps its style, as it does nothing when clicked.
-function __ToolBar_IsDisabled(element)
+// Gives the element the hover class, and the one that had it before its normal class back. A
+// disabled cell or row keeps its style, as it does nothing when clicked. Returns the element
+// now shown with the hover class.
+function __ToolBar_Hover(before,element,normal,hover)
 {
-	return element.getAttribute("disabled")!=null;
+	__ToolBar_ItemMove();
+	if (element.getAttribute("disabled")!=null)
+	{
+		return before;
+	}
+	if (before!=null)
+	{
+		before.className=normal;
+	}
+	element.className=hover;
+	return element;
 }
 
 function __ToolBar_ButtonOver(button)
 {
-	__ToolBar_ItemMove();
-	if (__ToolBar_IsDisabled(button))
-	{
-		return;
-	}
-	if (__ToolBar_Button!=null)
-	{
-		__ToolBar_Button.className="ButtonStyle";
-	}
-	button.className="ButtonStyleHover";
-	__ToolBar_Button=button;
+	__ToolBar_Button=__ToolBar_Hover(__ToolBar_Button,button,"ButtonStyle","ButtonStyleHover");
 }
 
 function __ToolBar_ButtonOut()
@@ -86,17 +88,7 @@ function __Toolbar_ShowMenu(button,div,width,height,style)
 
 function __ToolBar_MenuOver(row)
 {
-	__ToolBar_ItemMove();
-	if (__ToolBar_IsDisabled(row))
-	{
-		return;
-	}
-	if (__ToolBar_Row!=null)
-	{
-		__ToolBar_Row.className="MenuStyle";
-	}
-	row.className="MenuHoverStyle";
-	__ToolBar_Row=row;
+	__ToolBar_Row=__ToolBar_Hover(__ToolBar_Row,row,"MenuStyle","MenuHoverStyle");
 }
 
 // Closes the open menu.

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
+using System.Web.UI;
 using Xunit;
 
 namespace ElteFen.Web.Tests
@@ -30,6 +31,22 @@ namespace ElteFen.Web.Tests
 			File.Delete(path);
 			page.Post(new Dictionary<string,string>{{"Upload","Upload"}},name,new byte[0]);
 			Assert.StartsWith("Upload: "+name+" .txt 0 bytes, saved False",page.Text("Result"));
+		}
+	
+		[Fact]
+		public void TwoOnOnePageAreRenderedUnderNamesOfTheirOwn()
+		{
+			Page page=new Page();
+			StringWriter text=new StringWriter();
+			foreach(string id in new string[]{"A","B"})
+			{
+				UpFile one=new UpFile();
+				one.ID=id;
+				page.Controls.Add(one);
+				one.RenderControl(new HtmlTextWriter(text));
+			}
+			Assert.Contains("name=\"A$File\"",text.ToString());
+			Assert.Contains("name=\"B$File\"",text.ToString());
 		}
 	}
 }
