@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.IO;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -86,7 +85,7 @@ namespace ElteFen.Web.Tests
 				// MenuWidth 120; three items and a separator: 3 x 22 + 1 + 2.
 				Assert.Equal("120,69,true,true,block",browser.Eval("(function(f,b){var r=f.getBoundingClientRect(),c=b.getBoundingClientRect();"
 					+"return [r.width,r.height,Math.abs(r.left-c.left)<1,Math.abs(r.top-c.bottom)<1,f.style.display].join();})(document.querySelector('iframe'),"+Cell("Edit")+")"));
-				Assert.Equal(1L*1,System.Convert.ToInt64(browser.Eval("document.querySelector('iframe').contentDocument.querySelectorAll('td[bgcolor=dimgray]').length")));
+				Assert.Equal(1,System.Convert.ToInt32(browser.Eval("document.querySelector('iframe').contentDocument.querySelectorAll('td[bgcolor=dimgray]').length")));
 				browser.Hover(Row("Copy"));
 				browser.Hover(Row("Cut"));
 				Assert.Equal("MenuStyle MenuHoverStyle",browser.Eval(Row("Copy")+".className+' '+"+Row("Cut")+".className"));
