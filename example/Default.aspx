@@ -16,8 +16,6 @@
 		{
 			table.Rows.Add(i,i%5==0?"Smith, Ann "+i:"Name "+i);
 		}
-		// FilterData marks a page's rows as deleted, which needs rows that are not new.
-		table.AcceptChanges();
 		return table;
 	}
 
@@ -73,7 +71,7 @@
 
 		RegisterScript.GetScript(this);
 		RegisterScript.RegiOnClick(AlertButton,new AlertMessage("Hello from ElteFen.Web"),new NotPost());
-		RegisterScript.RegiOnClick(ConfirmButton,new MessageBox("Post back?"));
+		RegisterScript.RegiOnClick(ConfirmButton,new MessageBox("Post back?\nThe form is sent again."));
 		RegisterScript.RegiOnClick(CloseButton,new CloseWindow());
 		OpenWindow open=new OpenWindow("Default.aspx");
 		open.Parameters.Add(new ElteFen.Web.Scripts.Parameter("id","7"));
@@ -114,11 +112,9 @@
 
 	void Upload_Click(object sender,EventArgs e)
 	{
-		byte[] bytes=Up1.FileBytes;
-		Up1.InputStream.Position=0;
 		string path=Path.Combine(Path.GetTempPath(),Up1.FieldName);
 		Result.Text="Upload: "+Up1.FieldName+" "+Up1.Extension+" "+Up1.Length+" bytes, saved "+Up1.SaveFile(path)
-			+" to "+path+": "+HttpUtility.HtmlEncode(System.Text.Encoding.UTF8.GetString(bytes));
+			+" to "+path+": "+HttpUtility.HtmlEncode(System.Text.Encoding.UTF8.GetString(Up1.FileBytes));
 	}
 
 	void Confirm_Click(object sender,EventArgs e)
@@ -126,7 +122,7 @@
 		Result.Text="Confirmed";
 		SetElementsValue fill=new SetElementsValue();
 		fill.Elements.Add(new SetElementsValue.Element("Note","Filled after the postback"));
-		ClientScript.RegisterStartupScript(GetType(),"fill",fill.Execute());
+		RegisterScript.RegiPageStartup(this,"fill",fill);
 		RegisterScript.RegiPageStartup(this,"confirmed",new AlertMessage("Posted back"));
 	}
 </script>

@@ -1,5 +1,6 @@
 using System;
 using System.Web;
+using System.Globalization;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
@@ -29,8 +30,10 @@ namespace ElteFen.Web
 
 			if(Page.Request["__SCROLLPOS"] != null && Page.Request["__SCROLLPOS"] != string.Empty)
 			{
-				// A non-numeric posted value makes Convert.ToInt32 throw.
-				int i = Convert.ToInt32(Page.Request["__SCROLLPOS"]);
+				// Browsers may post a fractional offset, which is cut to whole pixels; a value that is no
+				// number gives 0.
+				double scroll;
+				int i = double.TryParse(Page.Request["__SCROLLPOS"], NumberStyles.Float, CultureInfo.InvariantCulture, out scroll) ? (int)scroll : 0;
 				Page.Response.Write("<body id=\"theBody\" onscroll=\"javascript:document.all('" + hidden.ClientID + "').value = theBody.scrollTop;\" onload=\"javascript:theBody.scrollTop=" + i + ";\">");
 			}
 			else

@@ -62,6 +62,9 @@ namespace ElteFen.Web
 			{
 				// Rounds up: 25 records at size 10 give 3 pages, and 20 records give 2.
 				PageCount =RecordCount % PageSize >0 ? (int)Math.Floor((double)(RecordCount/PageSize)) + 1 :(int)Math.Floor((double)(RecordCount / PageSize));
+				// Fewer records can leave PageIndex past the last page.
+				if(PageIndex > PageCount && PageCount > 0)
+					PageIndex = PageCount;
 			}	
 			else
 			{
@@ -148,7 +151,7 @@ namespace ElteFen.Web
 				{
 					c_PageIndex.Items.Add(new ListItem(i.ToString(),i.ToString()));
 				}
-				// This requires PageIndex to lie between 1 and PageCount.
+				// PageIndex lies between 1 and PageCount, as DefaultPageInfo keeps it.
 				c_PageIndex.SelectedIndex = PageIndex - 1;
 			}
 			
@@ -332,6 +335,8 @@ namespace ElteFen.Web
 				{
 					if(i >= pTable.Rows.Count)
 						break;
+					// A new row would be removed outright by Delete, so it is accepted first.
+					pTable.Rows[i].AcceptChanges();
 					pTable.Rows[i].Delete();
 				}
 				dvView.RowStateFilter = DataViewRowState.Deleted;

@@ -52,7 +52,7 @@ namespace	ElteFen.Web
 				
 				//分析数据字段所对应的值
 				string[] ss= SelectValueFields.Split(';');
-				if(ss.Length>0)
+				if(ss.Length>0 && SelectType != SelectMode.None)
 				{
 					
 					if(ss.Length == 1)

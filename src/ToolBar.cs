@@ -139,8 +139,8 @@ namespace ElteFen.Web
 			Page.RegisterClientScriptBlock("__buttonsyle",GetButtonStyle());
 			// The script tags point back at this same page. OnInit sees the query key and answers
 			// with the embedded script instead of the page.
-			Page.RegisterClientScriptBlock(barscriptTag,"<script language=javascript src=" + Page.Request.Path + "?"+getscripttag+"="+barscriptTag+"></script>");
-			Page.RegisterClientScriptBlock(basescriptTag,"<script language=javascript src=" + Page.Request.Path + "?"+getscripttag+"="+basescriptTag+"></script>");
+			Page.RegisterClientScriptBlock(barscriptTag,"<script language=javascript src=\"" + HttpUtility.HtmlAttributeEncode(Page.Request.Path) + "?"+getscripttag+"="+barscriptTag+"\"></script>");
+			Page.RegisterClientScriptBlock(basescriptTag,"<script language=javascript src=\"" + HttpUtility.HtmlAttributeEncode(Page.Request.Path) + "?"+getscripttag+"="+basescriptTag+"\"></script>");
 		}
 
 		/// <summary>

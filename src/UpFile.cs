@@ -36,9 +36,8 @@ namespace ElteFen.Web
 			if(file.PostedFile.ContentLength<=0)
 				return false;
 			FileStream s=File.Open(pFileName,FileMode.Create,FileAccess.Write);
-			byte[] bytes=new byte[file.PostedFile.ContentLength];
-			this.InputStream.Read(bytes,0,file.PostedFile.ContentLength);
-			s.Write(bytes,0,file.PostedFile.ContentLength);
+			byte[] bytes=FileBytes;
+			s.Write(bytes,0,bytes.Length);
 			s.Flush();
 			s.Close();
 			return true;
@@ -109,9 +108,9 @@ namespace ElteFen.Web
 		{
 			get
 			{
-				byte[] b=new byte[file.PostedFile.ContentLength];
-				file.PostedFile.InputStream.Read(b,0,file.PostedFile.ContentLength);
-				return b;
+				// From the start of the file each time, read until all ContentLength bytes are in.
+				file.PostedFile.InputStream.Position=0;
+				return new BinaryReader(file.PostedFile.InputStream).ReadBytes(file.PostedFile.ContentLength);
 			}
 		}
 

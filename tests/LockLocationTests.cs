@@ -22,6 +22,11 @@ namespace ElteFen.Web.Tests
 			Thread.Sleep(300);
 			browser.Load(()=>browser.Click("document.getElementById('Selection')"));
 			Assert.Equal(400,System.Convert.ToInt32(browser.Eval("window.scrollY")));
+			// Browsers may report a fractional offset.
+			FormPage page=new FormPage(mSite);
+			page.Get();
+			page.Post(new System.Collections.Generic.Dictionary<string,string>{{"Selection","Show selection"},{"__SCROLLPOS","400.5"}});
+			Assert.Contains("theBody.scrollTop=400;",page.Html);
 		}
 	}
 }

@@ -58,5 +58,18 @@ namespace ElteFen.Web.Tests
 			// Mono marks a disabled list with the class aspNetDisabled alone.
 			Assert.Matches(new Regex("<select name=\"Pager1\\$_PageIndex\"[^>]*disabled",RegexOptions.IgnoreCase),page.Html);
 		}
+
+		[Fact]
+		public void FewerRecordsBringALaterPageIntoRange()
+		{
+			PaginationBar bar=new PaginationBar();
+			bar.RecordCount=25;
+			bar.PageIndex=3;
+			bar.RecordCount=5;
+			ChangePageArgs raised=null;
+			bar.ChangePageIndex+=(sender,e)=>raised=e;
+			bar.Refresh();
+			Assert.Equal(1,raised.PageIndex);
+		}
 	}
 }

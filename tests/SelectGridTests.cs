@@ -1,3 +1,6 @@
+using System.Data;
+using System.IO;
+using System.Web.UI;
 using Xunit;
 
 namespace ElteFen.Web.Tests
@@ -36,6 +39,21 @@ namespace ElteFen.Web.Tests
 			browser.Load(()=>browser.Click("document.getElementById('Selection')"));
 			// Each posted box is one value, a comma in it too; a grid with none checked gives null.
 			Assert.Equal("Selected: [1|Name 1][5|Smith, Ann 5]; null; [2]",browser.Eval("Result.textContent"));
+		}
+
+		[Fact]
+		public void GridWithoutSelectModeBindsWithoutBoxes()
+		{
+			DataTable table=new DataTable();
+			table.Columns.Add("Name");
+			table.Rows.Add("Ann");
+			SelectGrid grid=new SelectGrid();
+			grid.DataSource=table;
+			grid.DataBind();
+			StringWriter text=new StringWriter();
+			grid.RenderControl(new HtmlTextWriter(text));
+			Assert.Contains("<td>Ann</td>",text.ToString());
+			Assert.DoesNotContain("<input",text.ToString(),System.StringComparison.OrdinalIgnoreCase);
 		}
 	}
 }

@@ -27,7 +27,9 @@ namespace ElteFen.Web.Tests
 			string html=page.Get();
 			Assert.Equal(3,Regex.Matches(html,"class=\"ButtonStyle\"").Count);
 			Assert.Contains("<style>.ButtonStyle{cursor: hand;background:#eee;height:32px;width:60px;}",html);
-			Assert.Contains("<script language=javascript src=/Default.aspx?__webcontrolgetscript=__barscript></script>",html);
+			Assert.Contains("<script language=javascript src=\"/Default.aspx?__webcontrolgetscript=__barscript\"></script>",html);
+			// Extra path info, a space in it too, stays inside the quoted script URL.
+			Assert.Contains("<script language=javascript src=\"/Default.aspx/My page?__webcontrolgetscript=__basescript\"></script>",new System.Net.WebClient().DownloadString(mSite.Url+"/My%20page"));
 			Assert.Equal(Resource("ElteFen.Web.ToolBar.js"),new System.Net.WebClient().DownloadString(mSite.Url+"?__webcontrolgetscript=__barscript"));
 			Assert.Equal(Resource("ElteFen.Web.Jscript.js"),new System.Net.WebClient().DownloadString(mSite.Url+"?__webcontrolgetscript=__basescript"));
 			// Every function that the buttons' and menu rows' markup calls is defined by the scripts.

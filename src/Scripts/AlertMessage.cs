@@ -20,7 +20,7 @@ namespace ElteFen.Web.Scripts
 			return GetParent()+"window.alert('"+EncodeJsString(mMessage)+"');";
 		}
 
-		private static string EncodeJsString(string value)
+		internal static string EncodeJsString(string value)
 		{
 			if (value==null)
 			{

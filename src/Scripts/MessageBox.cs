@@ -14,9 +14,9 @@ namespace ElteFen.Web.Scripts
 
 		public string Execute()
 		{
-			// Single quotes are escaped for the script string. Cancelling returns false and stops
-			// the click, and Message must not be null.
-			return string.Format(strMessage,Message.Replace("'","\\'"));
+			// The message is escaped as AlertMessage escapes its own. Cancelling returns false and
+			// stops the click, and Message must not be null.
+			return string.Format(strMessage,AlertMessage.EncodeJsString(Message));
 		}
 
 		public string Message

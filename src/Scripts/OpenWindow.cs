@@ -8,7 +8,7 @@ namespace ElteFen.Web.Scripts
 	public class OpenWindow:ScriptAdapter
 	{
 
-		private const string _Dialog="window.open({0},'','dialogHeight: {1}px; dialogWidth: {2}px; edge: Raised; center: Yes; help: No; resizable: No; status: No;scroll:Yes;');";
+		private const string _Dialog="window.open({0},'','height={1},width={2},resizable=no,status=no,scrollbars=yes');";
 		private int mHeight;
 		private int mWidth;
 		private string mOpenPage;

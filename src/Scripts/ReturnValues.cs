@@ -40,7 +40,7 @@ namespace ElteFen.Web.Scripts
 
 			foreach(object obj in _values.Keys)
 			{
-				str.Append(obj.ToString()+"="+_values[obj]+";");
+				str.Append(AlertMessage.EncodeJsString(obj.ToString()+"="+_values[obj]+";"));
 			}
 			return "window.returnValue='"+str.ToString()+"';";
 		}

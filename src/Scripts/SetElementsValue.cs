@@ -119,18 +119,16 @@ namespace ElteFen.Web.Scripts
 
 
 		/// <summary>
-		/// With no elements the result is an empty script block. Each assignment gets the "parent."
-		/// prefix when Parent is set.
+		/// The script alone, without script tags, as the other IExecuteScript classes give it; with no
+		/// elements it is ";". Each assignment gets the "parent." prefix when Parent is set.
 		/// </summary>
 		public string Execute()
 		{
 			StringBuilder sb=new StringBuilder();
-			sb.Append("<script>\n");
 			foreach(Element one in Elements) 
 			{
 				sb.Append(GetParent()+one.GetScript());
 			}
-			sb.Append("</script>\n");
 			return sb.ToString()+";";
 		}
 
