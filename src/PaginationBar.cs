@@ -53,7 +53,7 @@ namespace ElteFen.Web
 		/// </summary>
 		public void Open()
 		{
-			CellEvent();
+			RaiseChangePageIndex();
 		}
 		
 		private void DefaultPageInfo()
@@ -61,7 +61,7 @@ namespace ElteFen.Web
 			if(PageSize>0)
 			{
 				// Rounds up: 25 records at size 10 give 3 pages, and 20 records give 2.
-				PageCount =RecordCount % PageSize >0 ? (int)Math.Floor((double)(RecordCount/PageSize)) + 1 :(int)Math.Floor((double)(RecordCount / PageSize));
+				PageCount =RecordCount % PageSize >0 ? RecordCount/PageSize + 1 :RecordCount / PageSize;
 				// Fewer records can leave PageIndex past the last page.
 				if(PageIndex > PageCount && PageCount > 0)
 					PageIndex = PageCount;
@@ -75,7 +75,7 @@ namespace ElteFen.Web
 		}
 
 		//出发CHANGINGPAGEINDEX事件
-		private void CellEvent()
+		private void RaiseChangePageIndex()
 		{
 			ChangePageArgs e = new ChangePageArgs();
 			e.PageSize = PageSize;
@@ -97,7 +97,7 @@ namespace ElteFen.Web
 
 		public void Refresh()
 		{
-			CellEvent();
+			RaiseChangePageIndex();
 		}
 		
 		protected override void CreateChildControls()
@@ -126,7 +126,7 @@ namespace ElteFen.Web
 			c_PageIndex.EnableViewState = false;
 			c_PageIndex.AutoPostBack = true;
 
-			c_PageIndex.SelectedIndexChanged +=new EventHandler(PageIndex111_SelectedIndexChanged);
+			c_PageIndex.SelectedIndexChanged +=new EventHandler(PageIndex_SelectedIndexChanged);
 			c_PageSize.SelectedIndexChanged +=new EventHandler(PageSize_SelectedIndexChanged);
 
 
@@ -269,7 +269,7 @@ namespace ElteFen.Web
 			//改变CHANGINGPAGEINDEX事件
 			PageIndex += 1; 
 			// There is no bound check here; it relies on Next being disabled on the last page.
-			CellEvent();
+			RaiseChangePageIndex();
 		}
 
 		//上页
@@ -278,28 +278,28 @@ namespace ElteFen.Web
 			//改变CHANGINGPAGEINDEX事件
 			PageIndex -= 1; 
 			// This relies on Previous being disabled on page 1.
-			CellEvent();
+			RaiseChangePageIndex();
 		}
 		//首页
 		private void First_Click(object sender, EventArgs e)
 		{
 			//改变CHANGINGPAGEINDEX事件
 			PageIndex = 1; 
-			CellEvent();
+			RaiseChangePageIndex();
 		}
 		//尾页
 		private void Last_Click(object sender, EventArgs e)
 		{
 			//改变CHANGINGPAGEINDEX事件
 			PageIndex = PageCount; 
-			CellEvent();
+			RaiseChangePageIndex();
 		}
 		
-		private void PageIndex111_SelectedIndexChanged(object sender, EventArgs e)
+		private void PageIndex_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			PageIndex = int.Parse(c_PageIndex.SelectedItem.Value);
 			
-			CellEvent();
+			RaiseChangePageIndex();
 		}
 
 		private void PageSize_SelectedIndexChanged(object sender, EventArgs e)
@@ -307,17 +307,17 @@ namespace ElteFen.Web
 			// The PageSize setter also resets PageIndex to 1 and recomputes PageCount.
 			PageSize = int.Parse(c_PageSize.SelectedItem.Value);
 			
-			CellEvent();
+			RaiseChangePageIndex();
 		}
 		
 		//批量设置控件的风格
 		private void setControlStyle(params WebControl[] pControls)
 		{
-			foreach(WebControl tWeControls in pControls)
+			foreach(WebControl tWebControl in pControls)
 			{
-				tWeControls.CssClass = CssClass;
-				tWeControls.ForeColor = ForeColor;
-				tWeControls.BackColor = BackColor;
+				tWebControl.CssClass = CssClass;
+				tWebControl.ForeColor = ForeColor;
+				tWebControl.BackColor = BackColor;
 			}
 		}
 		
