@@ -19,7 +19,7 @@ namespace ElteFen.Web
 		private string mName;
 		private string mTag;
 		private bool mEnabled;
-		private string __divid;
+		private string mDivID;
 		public Button()
 		{
 			mClientScript="";
@@ -27,7 +27,7 @@ namespace ElteFen.Web
 			mIsTrackingViewState=false;
 			mTag="";
 			mEnabled=true;
-			__divid=null;
+			mDivID=null;
 		}
 		public Button(string name):this()
 		{
@@ -96,7 +96,7 @@ namespace ElteFen.Web
 		{
 			writer.Write("<TABLE  cellPadding=\"0\" border=\"0\" cellSpacing=\"0\">");
 			writer.Write("<TR>");
-			writer.Write("<TD "+GetEnableStyle()+" onmousemove=\""+GetMoverScript()+"\" id=\""+GetID()+"\" vAlign=\"middle\" align=\"center\" class=\"ButtonStyle\" onclick=\""+GetClickScript()+"\" onmouseover=\""+GetOverScript()+"\" onmouseout=\""+GetOutScript()+"\">");
+			writer.Write("<TD "+GetEnableStyle()+" onmousemove=\""+GetMoverScript()+"\" id=\""+GetID()+"\" vAlign=\"middle\" align=\"center\" class=\""+ToolBar.ButtonStyleName+"\" onclick=\""+GetClickScript()+"\" onmouseover=\""+GetOverScript()+"\" onmouseout=\""+GetOutScript()+"\">");
 			writer.Write(Name);
 			writer.Write("</TD>");
 			writer.Write("</TR>");
@@ -130,12 +130,12 @@ namespace ElteFen.Web
 		/// </summary>
 		private string GetDivID()
 		{
-			if (__divid==null)
+			if (mDivID==null)
 			{
 				Guid one=System.Guid.NewGuid();
-				__divid="__"+one.ToString().Replace("-","");
+				mDivID="__"+one.ToString().Replace("-","");
 			}
-			return __divid;
+			return mDivID;
 		}
 
 		protected virtual string GetOverScript() 

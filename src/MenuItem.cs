@@ -58,7 +58,7 @@ namespace ElteFen.Web
 			else
 			{
 				writer.Write("<TABLE width=\"100%\"  cellPadding=\"0\" border=\"0\" cellSpacing=\"0\">");
-				writer.Write("<TR "+GetEnableStyle()+" onmousemove=\""+GetMoverScript()+"\" id=\""+GetID()+"\" class=\"MenuStyle\" onclick=\""+GetClickScript()+"\" onmouseover=\""+GetOverScript()+"\" onmouseout=\""+GetOutScript()+"\">");
+				writer.Write("<TR "+GetEnableStyle()+" onmousemove=\""+GetMoverScript()+"\" id=\""+GetID()+"\" class=\""+ToolBar.MenuStyleName+"\" onclick=\""+GetClickScript()+"\" onmouseover=\""+GetOverScript()+"\" onmouseout=\""+GetOutScript()+"\">");
 				writer.Write("<td width=\"16\"></td>");
 				writer.Write("<TD>");
 				writer.Write(Name);

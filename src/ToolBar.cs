@@ -149,16 +149,16 @@ namespace ElteFen.Web
 		/// </summary>
 		private void GetScriptStream(string tag)
 		{
-			string obj="";
+			string resourceName="";
 			if (tag==barscriptTag) 
 			{
-				obj="ElteFen.Web.ToolBar.js";
+				resourceName="ElteFen.Web.ToolBar.js";
 			}
 			else
 			{
-				obj="ElteFen.Web.Jscript.js";
+				resourceName="ElteFen.Web.Jscript.js";
 			}
-			Stream stream=this.GetType().Assembly.GetManifestResourceStream(obj);
+			Stream stream=this.GetType().Assembly.GetManifestResourceStream(resourceName);
 			StreamReader reader = new StreamReader(stream);
 			Page.Response.Clear();
 			Page.Response.Write(reader.ReadToEnd());
