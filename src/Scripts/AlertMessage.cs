@@ -9,7 +9,6 @@ namespace ElteFen.Web.Scripts
 		#endregion
 		public AlertMessage(string message)
 		{
-			mMessage=null;
 			mMessage=message;
 		}
 

@@ -8,7 +8,7 @@ namespace ElteFen.Web.Scripts
 	public class OpenWindow:ScriptAdapter
 	{
 
-		private const string _Dialog="window.open({0},'','height={1},width={2},resizable=no,status=no,scrollbars=yes');";
+		private const string _Window="window.open({0},'','height={1},width={2},resizable=no,status=no,scrollbars=yes');";
 		private int mHeight;
 		private int mWidth;
 		private string mOpenPage;
@@ -30,7 +30,7 @@ namespace ElteFen.Web.Scripts
 		/// <returns></returns>
 		public override string Execute()
 		{
-			return GetParent()+string.Format(_Dialog,GetPage(),Height,Width)+";";
+			return GetParent()+string.Format(_Window,GetPage(),Height,Width)+";";
 		}
 
 		private string GetPage()
@@ -41,21 +41,21 @@ namespace ElteFen.Web.Scripts
 			{
 				StringBuilder scriptstr=new StringBuilder();
 				scriptstr.Append("'"+OpenPage+"'");
-				string scrips="";
+				string pair="";
 				string parent=GetParent();
 				for(int i=0;i<Parameters.Count;i++)
 				{
 					if(Parameters[i].Element==ElementType.Element)
-						scrips="'"+Parameters[i].Name+"=' + "+parent+"document.all('"+Parameters[i].Value+"').value";
+						pair="'"+Parameters[i].Name+"=' + "+parent+"document.all('"+Parameters[i].Value+"').value";
 					else if(Parameters[i].Element == ElementType.Select)
-						scrips="'"+Parameters[i].Name+"=' + "+parent+"__getSeletedButton(" + parent +"document.all('"+Parameters[i].Value+"'))";
+						pair="'"+Parameters[i].Name+"=' + "+parent+"__getSeletedButton(" + parent +"document.all('"+Parameters[i].Value+"'))";
 					else
-						scrips="'"+Parameters[i].Name+"="+Parameters[i].Value+"'";
+						pair="'"+Parameters[i].Name+"="+Parameters[i].Value+"'";
 
 					if(i == 0)
-						scriptstr.Append("+'?'+"+scrips);
+						scriptstr.Append("+'?'+"+pair);
 					else
-						scriptstr.Append("+'&'+"+scrips);
+						scriptstr.Append("+'&'+"+pair);
 				}
 				return scriptstr.ToString();
 			}

@@ -19,10 +19,10 @@ namespace ElteFen.Web.Scripts
 		/// 当Control触发的OnClick时执行Scrips脚本。
 		/// </summary>
 		/// <param name="control"></param>
-		/// <param name="scrips"></param>
-		public static void RegiOnClick(IAttributeAccessor control,params IExecuteScript[] scrips)
+		/// <param name="scripts"></param>
+		public static void RegiOnClick(IAttributeAccessor control,params IExecuteScript[] scripts)
 		{
-			RegiScript(control,"OnClick",scrips);	
+			RegiScript(control,"OnClick",scripts);	
 		}
 
 		/// <summary>
@@ -30,30 +30,30 @@ namespace ElteFen.Web.Scripts
 		/// </summary>
 		/// <param name="control"></param>
 		/// <param name="tag"></param>
-		/// <param name="scrips"></param>
-		public static void RegiScript(IAttributeAccessor control,string tag,params IExecuteScript[] scrips)
+		/// <param name="scripts"></param>
+		public static void RegiScript(IAttributeAccessor control,string tag,params IExecuteScript[] scripts)
 		{
-			string scripstr=control.GetAttribute(tag);
-			if(scripstr==null)
+			string oldScript=control.GetAttribute(tag);
+			if(oldScript==null)
 			{
-				control.SetAttribute(tag,GetScript(scrips));
+				control.SetAttribute(tag,GetScript(scripts));
 			}
 			else
 			{
-				control.SetAttribute(tag,scripstr+";"+GetScript(scrips));
+				control.SetAttribute(tag,oldScript+";"+GetScript(scripts));
 			}			
 		}
 		/// <summary>
 		/// 返回脚本内容,params 字符串
 		/// </summary>
-		/// <param name="scrips"></param>
+		/// <param name="scripts"></param>
 		/// <returns></returns>
-		public static string GetScript(params IExecuteScript[] scrips)
+		public static string GetScript(params IExecuteScript[] scripts)
 		{
 			StringBuilder scriptstr=new StringBuilder();
-			if(scrips!=null)
+			if(scripts!=null)
 			{
-				foreach(IExecuteScript script in scrips)
+				foreach(IExecuteScript script in scripts)
 				{
 					scriptstr.Append(script.Execute());
 				}
@@ -65,20 +65,20 @@ namespace ElteFen.Web.Scripts
         /// </summary>
         /// <param name="page"></param>
         /// <param name="tag"></param>
-        /// <param name="scrips"></param>
-		public static void RegiPageClient(Page page,string tag,params IExecuteScript[] scrips)
+        /// <param name="scripts"></param>
+		public static void RegiPageClient(Page page,string tag,params IExecuteScript[] scripts)
 		{
-            page.ClientScript.RegisterClientScriptBlock(page.GetType(), tag, "<Script>" + GetScript(scrips) + "</Script>");
+            page.ClientScript.RegisterClientScriptBlock(page.GetType(), tag, "<Script>" + GetScript(scripts) + "</Script>");
 		}
         /// <summary>
         /// 注册脚本方法
         /// </summary>
         /// <param name="page"></param>
         /// <param name="tag"></param>
-        /// <param name="scrips"></param>
-        public static void RegiPageStartup(Page page, string tag, params IExecuteScript[] scrips)
+        /// <param name="scripts"></param>
+        public static void RegiPageStartup(Page page, string tag, params IExecuteScript[] scripts)
         {
-            page.ClientScript.RegisterStartupScript(page.GetType(), tag, "<Script>" + GetScript(scrips) + "</Script>");
+            page.ClientScript.RegisterStartupScript(page.GetType(), tag, "<Script>" + GetScript(scripts) + "</Script>");
         }
 		/// <summary>
 		/// 控件屏蔽

@@ -9,14 +9,14 @@ namespace ElteFen.Web.Scripts
 	public class ReturnValues : ScriptAdapter
 	{
 		// 存值。
-		private Hashtable _values;
+		private Hashtable mValues;
 
 		/// <summary>
 		/// 构造函数
 		/// </summary>
 		public ReturnValues()
 		{
-			_values=new Hashtable();
+			mValues=new Hashtable();
 		}
 
 		/// <summary>
@@ -26,7 +26,7 @@ namespace ElteFen.Web.Scripts
 		/// <param name="value"></param>
 		public void Add(string key,string value)
 		{
-			_values.Add(key,value);
+			mValues.Add(key,value);
 		}
 
 
@@ -38,9 +38,9 @@ namespace ElteFen.Web.Scripts
 		{
 			StringBuilder str=new StringBuilder();
 
-			foreach(object obj in _values.Keys)
+			foreach(object key in mValues.Keys)
 			{
-				str.Append(AlertMessage.EncodeJsString(obj.ToString()+"="+_values[obj]+";"));
+				str.Append(AlertMessage.EncodeJsString(key.ToString()+"="+mValues[key]+";"));
 			}
 			return "window.returnValue='"+str.ToString()+"';";
 		}

@@ -45,7 +45,7 @@ namespace ElteFen.Web.Scripts
 
 		public string Execute()
 		{
-			string script="'"+PageContainer+"?pageurl='+"+GetPage();
+			string script="'"+PageContainer+"?"+PageUrlTag+"='+"+GetPage();
 			script=string.Format(_Dialog,script,Height,Width);
 			script=GetParent()+script;
 			if(ReturnElements.Count>0)
@@ -70,21 +70,21 @@ namespace ElteFen.Web.Scripts
 			{
 				StringBuilder scriptstr=new StringBuilder();
 				scriptstr.Append("'"+OpenPage+"'");
-				string scrips="";
+				string pair="";
 				string parent=GetParent();
 				for(int i=0;i<Parameters.Count;i++)
 				{
 					if(Parameters[i].Element == ElementType.Element)
-						scrips="'"+Parameters[i].Name+"=' + "+parent+"document.all('"+Parameters[i].Value+"').value";
+						pair="'"+Parameters[i].Name+"=' + "+parent+"document.all('"+Parameters[i].Value+"').value";
 					else 	if(Parameters[i].Element == ElementType.Select)
-						scrips="'"+Parameters[i].Name+"=' + "+parent + "__getSeletedButton(" + parent +"document.all('"+Parameters[i].Value+"'))";
+						pair="'"+Parameters[i].Name+"=' + "+parent + "__getSeletedButton(" + parent +"document.all('"+Parameters[i].Value+"'))";
 					else
-						scrips="'"+Parameters[i].Name+"="+Parameters[i].Value+"'";
+						pair="'"+Parameters[i].Name+"="+Parameters[i].Value+"'";
 
 					if(i == 0)
-						scriptstr.Append("+'"+HttpUtility.UrlEncode("?")+"'+"+scrips);
+						scriptstr.Append("+'"+HttpUtility.UrlEncode("?")+"'+"+pair);
 					else
-						scriptstr.Append("+'"+HttpUtility.UrlEncode("&")+"'+"+scrips);
+						scriptstr.Append("+'"+HttpUtility.UrlEncode("&")+"'+"+pair);
 				}
 				return scriptstr.ToString();
 			}
