@@ -13,7 +13,7 @@ namespace	ElteFen.Web
 	{
 		private int mStateColumn;
 		private SelectMode mSelectType;
-		private string mSelectFields;
+		private string mSelectValueFields;
 		private string mMultiControls;
 		
 		protected bool OutputState ;
@@ -22,7 +22,7 @@ namespace	ElteFen.Web
 		{
 			mStateColumn = 0;
 			mSelectType = SelectMode.None;
-			mSelectFields ="";
+			mSelectValueFields ="";
 			mMultiControls = "";
 			OutputState = true;
 		}
@@ -165,14 +165,13 @@ namespace	ElteFen.Web
 			if(SelectType == SelectMode.Multi)
 			{
 				//向页面写入表格中Checkbox多选的的javascript
-				Stream str = typeof(SelectGrid).Assembly.GetManifestResourceStream("ElteFen.Web.SelectGridScript.txt");
-				StreamReader reader = new StreamReader(str);
-				System.Text.StringBuilder s = new System.Text.StringBuilder();
-				s.Append(reader.ReadToEnd());
+				Stream stream = typeof(SelectGrid).Assembly.GetManifestResourceStream("ElteFen.Web.SelectGridScript.txt");
+				StreamReader reader = new StreamReader(stream);
+				string script = reader.ReadToEnd();
 				reader.Close();
 
 				// With a fixed key, the shared script is emitted once per page.
-				Page.RegisterStartupScript("___selectgridscript",s.ToString());
+				Page.RegisterStartupScript("___selectgridscript",script);
 
 				this.Page.RegisterStartupScript("___mulitselectscript"+SelectControlID,
 					string.Format("<script>var {0}='{1}';</script>",
@@ -197,8 +196,8 @@ namespace	ElteFen.Web
 
 		public string SelectValueFields
 		{
-			get{return mSelectFields;}
-			set{mSelectFields = value;}
+			get{return mSelectValueFields;}
+			set{mSelectValueFields = value;}
 		}
 
 		[
