@@ -74,32 +74,9 @@ namespace ElteFen.Web.Scripts
 
 			public string GetScript()
 			{
-				return "document.all('"+EncodeJsString(ID)+"').value='"+EncodeJsString(Value)+"';\n";
+				return "document.all('"+AlertMessage.EncodeJsString(ID)+"').value='"+AlertMessage.EncodeJsString(Value)+"';\n";
 			}
 
-			/// <summary>
-			/// Uses the same escaping rules as AlertMessage; null becomes an empty string.
-			/// </summary>
-			private static string EncodeJsString(string value)
-			{
-				if (value==null)
-				{
-					return "";
-				}
-				StringBuilder sb=new StringBuilder(value.Length);
-				foreach(char c in value)
-				{
-					if (c=='\\'||c=='\''||c=='"'||c=='<'||c=='>'||c=='&'||c<' '||c=='\u2028'||c=='\u2029')
-					{
-						sb.AppendFormat("\\u{0:x4}",(int)c);
-					}
-					else
-					{
-						sb.Append(c);
-					}
-				}
-				return sb.ToString();
-			}
 			#region element properties
 			public string ID
 			{
